@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class BackToTitle : MonoBehaviour
+{
+    public enum Location
+    {
+        Game,
+        Result,
+        StageSelect
+    }
+
+    [SerializeField]
+    private Location _location;
+
+    /// <summary>
+    /// Public so it can be bound from the inspector. Unlike BackTitleButtonAssistant, it leaves
+    /// PLAY_TIMES and SHOW_VIDEO untouched.
+    /// </summary>
+    public void BackToTtle()
+    {
+        SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Button", 0f, 1f, 2f);
+        
+        if (_location == 0)
+        {
+            SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithPause(false);
+        }
+        
+        SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("Title");
+    }
+}

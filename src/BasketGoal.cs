@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class BasketGoal : MonoBehaviour
+{
+    [SerializeField] private bool _wasGoal;
+    [SerializeField] private GameObject _soupEffect;
+
+    private void Update()
+    {
+        // A zero delta time means the game is paused, so the basket stops moving while paused and
+        // after a goal.
+        if(Time.deltaTime == 0 || _wasGoal) return;
+
+        Move();
+    }
+
+    protected virtual void Move()
+    {
+
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if(_wasGoal) return;
+        // Only objects on layer 10 count as reaching the goal.
+        if(other.gameObject.layer != 10) return;
+
+        // Set before ending the game so a second trigger contact cannot end it twice.
+        _wasGoal = true;
+
+        _soupEffect.transform.position = other.transform.position;
+        _soupEffect.SetActive(true);
+
+        SingletonMonoBehaviour<GameManager>.Instance.End(true);
+    }
+}

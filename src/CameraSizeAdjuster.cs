@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[ExecuteInEditMode, RequireComponent(typeof(Camera))]
+public class CameraSizeAdjuster : UIAdjuster
+{
+    private enum AspectRateType
+    {
+        iPhone4,
+        iPhone5
+    }
+
+    /// <summary>
+    /// Width-to-height ratio at which _basisCameraSize applies unchanged.
+    /// </summary>
+    private static readonly Dictionary<AspectRateType, float> ASPECT_RATE_DICT = new Dictionary<AspectRateType, float> { { AspectRateType.iPhone4, 0.666666687f }, { AspectRateType.iPhone5, 0.5633803f } };
+
+    [SerializeField]
+    private float _basisCameraSize = 6f;
+
+    [SerializeField]
+    private AspectRateType _basisAspectRateType = AspectRateType.iPhone5;
+
+    protected override void AdjustUI()
+    {
+        base.AdjustUI();
+        float num = ASPECT_RATE_DICT[_basisAspectRateType];
+        // Keeps the visible world width fixed, since size times aspect stays 6 × 0.5633803.
+        // Example: at aspect 0.75, 6 × 0.5633803 / 0.75 ≈ 4.51.
+        base.GetComponent<Camera>().orthographicSize = _basisCameraSize * num / base.CurrentAspectRate;
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class GameHelp : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
+{
+    private void Start()
+    {
+        GetComponent<Canvas>().enabled = true;
+        
+        // When the previous scene is none, Game or Result, play starts immediately. Otherwise time
+        // stays frozen until a tap.
+        if (SingletonMonoBehaviour<SceneNavigator>.Instance.BeforeSceneName.AnyEqual(new string[] { string.Empty, "Game", "Result" }))
+        {
+            GameStart();
+        }
+        else
+        {
+            Time.timeScale = 0f;
+        }
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        GameStart();
+    }
+
+    private void GameStart()
+    {
+        SingletonMonoBehaviour<GameManager>.Instance.Begin();
+        gameObject.SetActive(false);
+        Time.timeScale = 1f;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MovieAdWindowButtonAssistant : ButtonAssistant
+{
+    [SerializeField]
+    private bool _isYes;
+
+    protected override void OnClick()
+    {
+        base.OnClick();
+        SingletonMonoBehaviour<MovieAdWindow>.Instance.ClikButton(_isYes);
+    }
+
+    protected override void Update()
+    {
+        base.Update();
+        // Base Update applies the fade check first. This also disables the button once the ad was
+        // accepted or while it is not ready.
+        _button.interactable = _button.interactable && SingletonMonoBehaviour<MovieAdWindow>.Instance.CanShow;
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class RotationTunnel : GimmickBase
+{
+	enum SpeedDirection
+	{
+		Z,
+		X,
+	}
+
+	[SerializeField]
+	private float _speed;
+
+	[SerializeField]
+	private SpeedDirection _speedDirection;
+
+	protected override void Start()
+	{
+		base.Start();
+		// Centering the mass keeps rotation about the pivot rather than the mesh center.
+		_rigidbody.centerOfMass = Vector3.zero;
+	}
+
+	protected override void OnDrag(Vector2 delta)
+	{
+		if (!GameManager.Instance.IsPlayingGame)
+			return;
+
+		Vector3 angle = transform.rotation.eulerAngles;
+		// Only X is changed; Euler angles read back from a quaternion can flip the other axes.
+		angle.x += 0.5f * delta.x;
+
+		_rigidbody.MoveRotation(Quaternion.Euler(angle));
+	}
+
+	private void OnTriggerStay(Collider other)
+	{
+		if (other.gameObject.layer != 10)
+			return;
+
+		// Only the chosen axis is overwritten each physics step; the other velocity parts are
+		// kept.
+		Vector3 add = other.gameObject.GetComponentInFamily<Rigidbody>().velocity;
+		if (_speedDirection == SpeedDirection.Z)
+			add.z = _speed;
+		else if (_speedDirection == SpeedDirection.X)
+			add.x = _speed;
+
+		other.gameObject.GetComponentInFamily<Rigidbody>().velocity = add;
+	}
+}
