@@ -159,6 +159,5 @@ public class AdRegionViewer : UIAdjuster
 			image.color = _color;
 		}
 		sample.SetActive(isActive);
-		sample.SetActive(false);
 	}
 }

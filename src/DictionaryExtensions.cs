@@ -11,7 +11,7 @@ public static class DictionaryExtensions
         (
             this IDictionary<TKey, TValue> source,
             TKey key,
-            TValue defaultValue
+            TValue defaultValue = default(TValue)
         )
     {
         if (source == null)

@@ -35,14 +35,14 @@ public class ShareManager : SingletonMonoBehaviour<ShareManager>
                 
                 var stageNo = CacheData.Entity.StageNo;
 
-                format = string.Format(clearFormat, UnityProjectSetting.Entity.StageNameFormatDict[stageNo], StringUtility.TimeToText( clearTime ));
+                format = string.Format(clearFormat, UnityProjectSetting.Entity.StageNameFormatDict.GetValueOrDefault(stageNo, stageNo.ToString()), StringUtility.TimeToText( clearTime ));
             }
             else
             {
                 var missFormat = UnityProjectSetting.Entity.ShareFormatDict[ShareLocation.Miss];
 
                 var stageNo = CacheData.Entity.StageNo;
-                format = string.Format(missFormat, UnityProjectSetting.Entity.StageNameFormatDict[stageNo]);
+                format = string.Format(missFormat, UnityProjectSetting.Entity.StageNameFormatDict.GetValueOrDefault(stageNo, stageNo.ToString()));
             }
         }
 

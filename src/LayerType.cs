@@ -1,0 +1,6 @@
+/// <summary>レイヤー</summary>
+public enum LayerType
+{
+    /// <summary>ソウメンのレイヤー</summary>
+    Scene = 10
+}

@@ -1,0 +1,88 @@
+// Stand-in for UnityEngine.Texture2D (Unity engine, not available here): a real pixel array; the screen it reads from is never rendered (opaque black).
+namespace UnityEngine
+{
+    public class Texture2D : Texture
+    {
+        private readonly Color[] _pixels;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
+        {
+        }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width;
+            this.height = height;
+            format = textureFormat;
+            _pixels = new Color[width * height];
+            UploadedPixels = new Color[width * height];
+            for (int i = 0; i < _pixels.Length; i++)
+            {
+                _pixels[i] = Stored(Color.clear);
+            }
+        }
+
+        public TextureFormat format { get; private set; }
+
+        // Stand-in only: the pixels as of the last Apply (what drawing the texture would show).
+        public Color[] UploadedPixels { get; private set; }
+
+        // Coordinates outside the texture wrap around (Unity's default repeat mode).
+        public Color GetPixel(int x, int y)
+        {
+            if (_pixels.Length == 0)
+            {
+                return Color.clear;
+            }
+            return _pixels[Wrap(y, height) * width + Wrap(x, width)];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x >= 0 && x < width && y >= 0 && y < height)
+            {
+                _pixels[y * width + x] = Stored(color);
+            }
+        }
+
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            int sx = Mathf.RoundToInt(source.x);
+            int sy = Mathf.RoundToInt(source.y);
+            int w = Mathf.RoundToInt(source.width);
+            int h = Mathf.RoundToInt(source.height);
+            for (int j = 0; j < h; j++)
+            {
+                for (int i = 0; i < w; i++)
+                {
+                    bool onScreen = sx + i >= 0 && sx + i < Screen.width && sy + j >= 0 && sy + j < Screen.height;
+                    if (onScreen)
+                    {
+                        SetPixel(destX + i, destY + j, Color.black);
+                    }
+                }
+            }
+        }
+
+        public void Apply()
+        {
+            UploadedPixels = (Color[])_pixels.Clone();
+        }
+
+        private Color Stored(Color color)
+        {
+            Color stored = new Color(Mathf.Clamp01(color.r), Mathf.Clamp01(color.g), Mathf.Clamp01(color.b), Mathf.Clamp01(color.a));
+            if (format == TextureFormat.RGB24)
+            {
+                stored.a = 1f;
+            }
+            return stored;
+        }
+
+        private static int Wrap(int value, int size)
+        {
+            int wrapped = value % size;
+            return wrapped < 0 ? wrapped + size : wrapped;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.EventSystems.PointerEventData (Unity engine, not available here): the pointer event the host hands to handlers.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public enum InputButton
+        {
+            Left = 0,
+            Right = 1,
+            Middle = 2
+        }
+
+        public PointerEventData()
+        {
+        }
+
+        public PointerEventData(EventSystem eventSystem)
+        {
+            currentEventSystem = eventSystem;
+        }
+
+        public EventSystem currentEventSystem { get; private set; }
+        public Vector2 position { get; set; }
+        public InputButton button { get; set; }
+    }
+}
