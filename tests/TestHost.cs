@@ -1,0 +1,28 @@
+using UnityEngine;
+
+// Starts each test as a new process would: a clean player and the game's statics reset;
+// PlayerPrefs' file is kept unless the test clears it.
+public static class TestHost
+{
+    public static void NewStart()
+    {
+        Player.Quit();
+        typeof(UserData).TypeInitializer.Invoke(null, null);
+        Debug.Quiet = true;
+        AndroidJavaObject.Calls.Clear();
+    }
+
+    public static void ClearPrefs()
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.Save();
+    }
+
+    // Boots the example's build list with empty prefs.
+    public static void Boot()
+    {
+        NewStart();
+        ClearPrefs();
+        GameScenes.Boot();
+    }
+}
