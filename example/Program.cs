@@ -29,7 +29,8 @@ public static class Program
         Player.RunFrames(2);
     }
 
-    public static void PlayOneRun()
+    // Plays from the title to the result and back; returns the best time the result showed.
+    public static string PlayOneRun()
     {
         Player.RunSeconds(0.5f);
         Click("StartButton");
@@ -57,11 +58,13 @@ public static class Program
         Console.WriteLine("[game] clear, time " + GameObject.Find("GameTimeText").GetComponent<Text>().text);
         Player.RunSeconds(4f);
 
-        var best = GameObject.Find("BestLabel");
-        Console.WriteLine("[result] best " + (best != null ? best.GetComponent<Text>().text : "(none)"));
+        var bestLabel = GameObject.Find("BestLabel");
+        var best = bestLabel != null ? bestLabel.GetComponent<Text>().text : "(none)";
+        Console.WriteLine("[result] best " + best);
         Click("TweetButton");
         Player.RunFrames(1);
         Click("BackTitleButton");
         Player.RunSeconds(1f);
+        return best;
     }
 }
