@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -78,19 +77,12 @@ public class FlowTests
 
     // Re-running UserData's static constructor leaves fields whose initializers are default values (dropped by the compiler):
     // clear them as a new process has them.
-    static void NewStart()
-    {
-        TestHost.NewStart();
-        foreach (var f in typeof(UserData).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-            if (f.FieldType.IsValueType && !f.IsLiteral) f.SetValue(null, Activator.CreateInstance(f.FieldType));
-    }
-
     // The OS ends the process in the background: no OnApplicationQuit, nothing saved on the way.
     static int PlayCountAfterKill()
     {
         UnityEngine.Object.Destroy(MainManager.Instance.gameObject);
         Player.RunFrames(1);
-        NewStart();
+        TestHost.NewStart();
         int count = UserData.PlayCount;
         GameScenes.Boot();
         return count;
@@ -111,7 +103,7 @@ public class FlowTests
         Player.Pause(false);
         Assert.Equal(6, PlayCountAfterKill());
         UserData.PlayCount = 8;
-        NewStart();
+        TestHost.NewStart();
         Assert.Equal(8, UserData.PlayCount);
         NoErrors();
     }

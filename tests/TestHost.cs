@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 
 // Starts each test as a new process would: a clean player and the game's statics reset;
@@ -7,6 +9,13 @@ public static class TestHost
     public static void NewStart()
     {
         Player.Quit();
+        foreach(var field in typeof(UserData).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+        {
+            if(field.FieldType.IsValueType && !field.IsLiteral)
+            {
+                field.SetValue(null, Activator.CreateInstance(field.FieldType));
+            }
+        }
         typeof(UserData).TypeInitializer.Invoke(null, null);
         Debug.Quiet = true;
         AndroidJavaObject.Calls.Clear();
