@@ -22,10 +22,6 @@ public class ServiceTests
     static void Boot(float seconds)
     {
         TestHost.Boot();
-        foreach(var f in typeof(UserData).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsLiteral))
-        {
-            f.SetValue(null, f.FieldType == typeof(Action<bool>) ? (Action<bool>)(m => { }) : f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-        }
         Player.RunSeconds(seconds);
     }
 

@@ -16,7 +16,8 @@ public static class TestHost
                 field.SetValue(null, Activator.CreateInstance(field.FieldType));
             }
         }
-        typeof(UserData).TypeInitializer.Invoke(null, null);
+        // The mute handlers of the last run's managers go with it.
+        typeof(UserData).GetField("OnChangeMuteSetting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, (Action<bool>)(isMute => { }));
         Debug.Quiet = true;
         AndroidJavaObject.Calls.Clear();
     }
