@@ -44,7 +44,6 @@ public class StageTests
     static void Boot(int stageNo = 1)
     {
         TestHost.Boot();
-        UserData.IsMute = false; // TestHost's UserData reset is a no-op here
         Player.RegisterPrefab("Prefab/Stage/Stage3", Map);
         CacheData.Entity.StageNo = stageNo;
     }
@@ -54,7 +53,6 @@ public class StageTests
     {
         TestHost.NewStart();
         TestHost.ClearPrefs();
-        UserData.IsMute = false;
         Player.RegisterPrefab("Prefab/Object/Somen", GameScenes.BuildSomen);
         Player.Boot(("Stage3", () => { GameScenes.BuildGame(); var map = Map(); extra?.Invoke(map); }));
         Player.RunFrames(1);
