@@ -23,11 +23,6 @@ public class EventDelegate
         _methodName = methodName;
     }
 
-    public bool isValid
-    {
-        get { return _callback != null || (_target != null && !string.IsNullOrEmpty(_methodName)); }
-    }
-
     public bool Execute()
     {
         if (_callback != null)

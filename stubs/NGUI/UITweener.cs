@@ -12,12 +12,6 @@ public abstract class UITweener : MonoBehaviour
     private float _amountPerDelta = 1f;
     private bool _started;
 
-    public float tweenFactor
-    {
-        get { return _factor; }
-        set { _factor = Mathf.Clamp01(value); }
-    }
-
     private bool isForward { get { return _amountPerDelta >= 0f; } }
 
     private float amountPerDelta

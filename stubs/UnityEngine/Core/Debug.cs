@@ -37,11 +37,6 @@ namespace UnityEngine
             Write("Error: ", message);
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-            DrawRay(start, dir, Color.white);
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true)
         {
             Rays.Add(new DrawnRay { Start = start, Direction = dir, Color = color, Duration = duration, DepthTest = depthTest });

@@ -40,10 +40,5 @@ namespace UnityEngine
             Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
             return null;
         }
-
-        public void StopAllCoroutines()
-        {
-            Coroutine.StopAll(this);
-        }
     }
 }

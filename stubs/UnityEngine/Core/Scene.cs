@@ -15,10 +15,5 @@ namespace UnityEngine.SceneManagement
         public int handle { get; }
         public string name { get { return _name ?? string.Empty; } }
         public int buildIndex { get; }
-
-        public bool IsValid()
-        {
-            return handle != 0;
-        }
     }
 }

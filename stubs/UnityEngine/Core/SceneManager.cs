@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
         private static Scene _active;
         private static int _nextHandle;
 
-        internal static int ActiveHandle { get { return _active.handle; } }
         internal static bool HasPending { get { return Pending.Count > 0; } }
 
         // Where a new GameObject goes: the scene being built, else the active scene.

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         private readonly Color[] _pixels;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
-        {
-        }
-
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width;
@@ -26,16 +22,6 @@ namespace UnityEngine
 
         // Stand-in only: the pixels as of the last Apply (what drawing the texture would show).
         public Color[] UploadedPixels { get; private set; }
-
-        // Coordinates outside the texture wrap around (Unity's default repeat mode).
-        public Color GetPixel(int x, int y)
-        {
-            if (_pixels.Length == 0)
-            {
-                return Color.clear;
-            }
-            return _pixels[Wrap(y, height) * width + Wrap(x, width)];
-        }
 
         public void SetPixel(int x, int y, Color color)
         {
@@ -77,12 +63,6 @@ namespace UnityEngine
                 stored.a = 1f;
             }
             return stored;
-        }
-
-        private static int Wrap(int value, int size)
-        {
-            int wrapped = value % size;
-            return wrapped < 0 ? wrapped + size : wrapped;
         }
     }
 }

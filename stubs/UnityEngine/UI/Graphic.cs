@@ -46,9 +46,7 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 
-        // Host side: whether the mesh waits for a rebuild, and the mesh (rebuilt first when dirty).
-        public bool VerticesDirty { get { return _verticesDirty; } }
-
+        // Host side: the mesh (rebuilt first when dirty).
         public List<UIVertex> Vertices
         {
             get
@@ -58,18 +56,6 @@ namespace UnityEngine.UI
                     Rebuild();
                 }
                 return _vertices;
-            }
-        }
-
-        public List<int> Indices
-        {
-            get
-            {
-                if (_verticesDirty)
-                {
-                    Rebuild();
-                }
-                return _indices;
             }
         }
 

@@ -10,18 +10,6 @@ namespace UnityEngine
         {
         }
 
-        public Vector2 sizeDelta
-        {
-            get { return _sizeDelta; }
-            set { _sizeDelta = value; }
-        }
-
-        public Vector2 pivot
-        {
-            get { return _pivot; }
-            set { _pivot = value; }
-        }
-
         // The rect in local space, around the pivot.
         public Rect rect
         {

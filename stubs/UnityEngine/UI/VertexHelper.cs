@@ -9,9 +9,6 @@ namespace UnityEngine.UI
         private readonly List<UIVertex> _vertices = new List<UIVertex>();
         private readonly List<int> _indices = new List<int>();
 
-        public int currentVertCount { get { return _vertices.Count; } }
-        public int currentIndexCount { get { return _indices.Count; } }
-
         // Host/Graphic side: the mesh as built.
         internal List<UIVertex> Vertices { get { return _vertices; } }
         internal List<int> Indices { get { return _indices; } }
@@ -20,21 +17,6 @@ namespace UnityEngine.UI
         {
             _vertices.Clear();
             _indices.Clear();
-        }
-
-        public void PopulateUIVertex(ref UIVertex vertex, int i)
-        {
-            vertex = _vertices[i];
-        }
-
-        public void SetUIVertex(UIVertex vertex, int i)
-        {
-            _vertices[i] = vertex;
-        }
-
-        public void AddVert(UIVertex v)
-        {
-            _vertices.Add(v);
         }
 
         public void AddVert(Vector3 position, Color color, Vector2 uv0)
