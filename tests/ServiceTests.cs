@@ -231,6 +231,8 @@ public class ServiceTests
         Assert.EndsWith("showReviewPopup()", Sent());
         CommonNativeManager.Instance.ReportClearStageNo(4);
         Assert.Equal("reportToFlurry(STAGE_4_CLEAR)", Sent());
+        CommonNativeManager.Instance.ShowAppStoreInApp(1);
+        Assert.Equal("ShowAppStoreInApp", Debug.Logs[Debug.Logs.Count - 1]);
         Assert.Empty(Player.Exceptions);
     }
 }
