@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class GimmickTestsA
@@ -12,10 +11,7 @@ public class GimmickTestsA
     // A Game in play from the title's tap (the noodle in area 0) with build's objects started.
     static T Play<T>(Func<T> build)
     {
-        TestHost.Boot();
-        SceneNavigator.Instance.MoveSceneFade("Game");
-        Player.RunSeconds(1);
-        GameObject.Find("GameHelp").GetComponent<GameHelp>().OnPointerDown(new PointerEventData());
+        TestHost.PlayGame();
         var made = default(T);
         Player.Build(() => made = build());
         Player.RunFrames(2);

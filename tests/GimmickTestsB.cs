@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class GimmickTestsB
@@ -11,10 +10,7 @@ public class GimmickTestsB
 
     static void Game()
     {
-        TestHost.Boot();
-        SceneNavigator.Instance.MoveSceneFade("Game");
-        Player.RunSeconds(1);
-        GameObject.Find("GameHelp").GetComponent<GameHelp>().OnPointerDown(new PointerEventData());
+        TestHost.PlayGame();
         Player.RunFrames(1);
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 // Starts each test as a new process would: a clean player and the game's statics reset;
 // PlayerPrefs' file is kept unless the test clears it.
@@ -34,5 +35,14 @@ public static class TestHost
         NewStart();
         ClearPrefs();
         GameScenes.Boot();
+    }
+
+    // Boots, moves to Game and taps the help, so play has begun in Stage1's area 0.
+    public static void PlayGame()
+    {
+        Boot();
+        SceneNavigator.Instance.MoveSceneFade("Game");
+        Player.RunSeconds(1);
+        GameObject.Find("GameHelp").GetComponent<GameHelp>().OnPointerDown(new PointerEventData());
     }
 }
