@@ -67,6 +67,15 @@ public static class GameScenes
         Player.SetField(close, "_mainCanvas", mainCanvas);
         Player.SetField(close, "_helpCanvas", helpCanvas);
         helpCanvas.SetActive(false);
+
+        // The help button opens the help, as the title's own script would wire it.
+        var help = Make("HelpButton", null, typeof(ButtonAssistant)).GetComponent<ButtonAssistant>();
+        help.onClick += () =>
+        {
+            helpCanvas.SetActive(true);
+            mainCanvas.SetActive(false);
+            AdManager.Instance.UpdateAdWithTitleHelp();
+        };
     }
 
     public static void BuildLevelSelect()
@@ -87,12 +96,6 @@ public static class GameScenes
 
         Make("Main Camera", null, typeof(Camera), typeof(CameraController));
         Make("TouchEventHandler", null, typeof(TouchEventHandler));
-
-        var gesture = Make("Gesture", null);
-        gesture.SetActive(false);
-        var helpGesture = Make("HelpGestureController", null, typeof(HelpGestureController)).GetComponent<HelpGestureController>();
-        Player.SetField(helpGesture, "_gestureList", new List<GameObject> { gesture });
-        Player.SetField(helpGesture, "_powerGaugeGimmickList", new List<GimmickBase>());
 
         Make("GameHelp", null, typeof(Canvas), typeof(GameHelp));
         var movieAdWindow = Make("MovieAdWindow", null, typeof(Canvas), typeof(MovieAdWindow));
@@ -140,7 +143,7 @@ public static class GameScenes
         return area;
     }
 
-    // Area 0 holds a power-gauge shot, area 1 the goal basket; a limit wall lies below both.
+    // Area 0 holds a power-gauge shot and its help gesture, area 1 the goal basket; a limit wall lies below both.
     public static GameObject BuildStage1()
     {
         var stage = Make("Stage1", null, typeof(MapManager));
@@ -150,6 +153,11 @@ public static class GameScenes
         shot.GetComponent<TweenPosition>().enabled = false;
         Player.SetField(shot.GetComponent<PowerGaugeShot>(), "_force", new Vector3(0f, 300f, 600f));
         Player.SetField(shot.GetComponent<PowerGaugeShot>(), "_powerRateChangeSpeed", 1f);
+        var helpGesture = Make("HelpGestureController", stage.transform, typeof(HelpGestureController)).GetComponent<HelpGestureController>();
+        var gesture = Make("Gesture", helpGesture.transform);
+        gesture.SetActive(false);
+        Player.SetField(helpGesture, "_gestureList", new List<GameObject> { gesture });
+        Player.SetField(helpGesture, "_powerGaugeGimmickList", new List<GimmickBase> { shot.GetComponent<PowerGaugeShot>() });
 
         var area1 = MakeArea(stage.transform, 1, new Vector3(0f, 0f, 20f));
         var basket = Make("BasketGoalEasy", area1.transform, typeof(Rigidbody), typeof(BoxCollider), typeof(BasketGoalEasy));

@@ -33,6 +33,10 @@ public static class Program
     public static string PlayOneRun()
     {
         Player.RunSeconds(0.5f);
+        Click("HelpButton");
+        Player.RunFrames(1);
+        Click("HelpCloseButton");
+        Player.RunFrames(1);
         Click("StartButton");
         Player.RunSeconds(1f);
 
@@ -41,7 +45,7 @@ public static class Program
         GameObject.Find("GameHelp").GetComponent<GameHelp>().OnPointerDown(new PointerEventData());
         Player.RunSeconds(0.5f);
 
-        // The noodle falls into the shot; a press fires it.
+        // The noodle is put in the shot with the contact physics would send; a press fires it.
         var somen = Somen.Instance;
         var shot = GameObject.FindObjectOfType<PowerGaugeShot>();
         somen.transform.position = shot.transform.position;
@@ -50,7 +54,7 @@ public static class Program
         Tap();
         Console.WriteLine("[physics] noodle fired at " + somen.GetComponent<Rigidbody>().velocity);
 
-        // It flies into the goal basket.
+        // Then it is put in the goal basket, with the contact physics would send.
         var basket = GameObject.FindObjectOfType<BasketGoal>();
         somen.transform.position = basket.transform.position;
         Player.RunSeconds(0.5f);

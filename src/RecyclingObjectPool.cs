@@ -44,12 +44,17 @@ public class RecyclingObjectPool : MonoBehaviour
     {
         GameObject o = null;
 
-        // Errors are only logged; an unknown or empty name still reaches the lookup below and
-        // throws.
+        // An unknown or empty name is logged and gets null.
         if (objectName.IsNullOrEmpty())
+        {
             Debug.LogError("名前がありません！");
+            return null;
+        }
 		else if (!_pool.ContainsKey(objectName))
+		{
 			Debug.LogError(objectName + "はありません！");
+			return null;
+		}
 
 		if (_pool[objectName].Count > 0)
         {

@@ -20,7 +20,7 @@ public class TouchEventHandler : SingletonMonoBehaviour<TouchEventHandler>
 
     private void Update()
     {
-        // Two touches pinch instead of dragging; the first frame only records the distance.
+        // Two touches pinch instead of dragging; the first frame only records the distance. A press or release is still seen.
         if(Input.touchCount >= 2)
         {
             var tDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
@@ -29,9 +29,11 @@ public class TouchEventHandler : SingletonMonoBehaviour<TouchEventHandler>
                 onPinch(tDistance - _lastPinchDistance);
             }
             _lastPinchDistance = tDistance;
-            return;
         }
-        _lastPinchDistance = -1f;
+        else
+        {
+            _lastPinchDistance = -1f;
+        }
 
         Vector2 tPosition = Input.mousePosition;
         if(Input.GetMouseButtonDown(0))
@@ -45,7 +47,7 @@ public class TouchEventHandler : SingletonMonoBehaviour<TouchEventHandler>
             _isDragging = false;
             onPress(false);
         }
-        else if(Input.GetMouseButton(0) && tPosition != _lastPosition)
+        else if(Input.touchCount < 2 && Input.GetMouseButton(0) && tPosition != _lastPosition)
         {
             _isDragging = true;
             onDrag(tPosition - _lastPosition);

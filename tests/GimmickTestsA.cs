@@ -53,9 +53,14 @@ public class GimmickTestsA
         Assert.True(handler.IsPressing && handler.IsDragging);
         Touch(P, false);
         Assert.False(handler.IsPressing || handler.IsDragging);
+        Touch(P, true);
+        Input.SetPointer(P + new Vector2(0, 20), true);
         Pinch(100);
         Pinch(150);
-        Assert.Equal(new object[] { true, new Vector2(10, 30), false, 50f }, events);
+        Input.SetTouches();
+        Touch(P + new Vector2(0, 20), false); // both fingers lift in one frame
+        Assert.False(handler.IsPressing);
+        Assert.Equal(new object[] { true, new Vector2(10, 30), false, true, 50f, 0f, false }, events);
     }
 
     [Fact]

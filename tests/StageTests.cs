@@ -404,11 +404,7 @@ public class StageTests
         GameObject trigger = null, gesture = null;
         Stage3(map =>
         {
-            var help = Get<HelpGestureController>();
-            Player.SetField(help, "_powerGaugeGimmickList", new List<GimmickBase>(map.GetComponentsInChildren<PowerGaugeShot>()));
-            gesture = GameScenes.Make("Gesture0", null);
-            gesture.SetActive(false);
-            Player.SetField(help, "_gestureList", new List<GameObject> { gesture });
+            gesture = Get<HelpGestureController>().transform.GetChild(0).gameObject;
             trigger = GameScenes.Make("GestureTrigger", map.transform, typeof(GestureTrigger));
             Player.SetField(trigger.GetComponent<GestureTrigger>(), "_delay", 0.5f);
         });
