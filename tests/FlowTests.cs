@@ -75,8 +75,6 @@ public class FlowTests
         NoErrors();
     }
 
-    // Re-running UserData's static constructor leaves fields whose initializers are default values (dropped by the compiler):
-    // clear them as a new process has them.
     // The OS ends the process in the background: no OnApplicationQuit, nothing saved on the way.
     static int PlayCountAfterKill()
     {

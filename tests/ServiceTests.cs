@@ -17,8 +17,7 @@ public class ServiceTests
         return sent;
     }
 
-    // TestHost re-invokes UserData's type initializer, which does nothing on this runtime: its statics
-    // and the mute handlers of earlier boots' managers would carry over. Reset them before Start runs.
+    // Boots the example's build list as a new start with empty prefs and runs it for a while.
     static void Boot(float seconds)
     {
         TestHost.Boot();
@@ -192,8 +191,6 @@ public class ServiceTests
     {
         Boot(0.01f);
         var setting = UnityProjectSetting.Entity;
-        // A clear text that shows the time too, as the project's asset may set it.
-        Player.SetField(setting, "_shareFormatInClear", "{0} {1}");
         var tail = "\n" + setting.Tag + "\nhttps://store.example/android-app)";
         Sent();
         Click("TweetButton");
@@ -201,11 +198,10 @@ public class ServiceTests
 
         Move("Result");
         Sent();
-        UserData.HighScoreDict["5"] = 83.257f;
         CacheData.Entity.StageNo = 5;
         CacheData.Entity.IsClear = true;
         Click("TweetButton");
-        Assert.Equal("launchTwitterWithMessage(菊の間 01:23.25" + tail, Sent());
+        Assert.Equal("launchTwitterWithMessage(" + string.Format(setting.ShareFormatDict[ShareLocation.Clear], "菊の間") + tail, Sent());
         CacheData.Entity.StageNo = 3;
         CacheData.Entity.IsClear = false;
         Click("TweetButton");

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's Localization (store package, not available here): a key/language table from a CSV the host loads; the language is kept in PlayerPrefs "Language".
+// Stand-in for NGUI's Localization (store package, not available here): the languages of a CSV header the host loads; the language is kept in PlayerPrefs "Language".
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -6,9 +6,7 @@ using UnityEngine;
 public static class Localization
 {
     private static string[] _languages;
-    private static Dictionary<string, string[]> _dictionary = new Dictionary<string, string[]>();
     private static string _language;
-    private static int _languageIndex = -1;
 
     // Null until a CSV is loaded.
     public static string[] knownLanguages { get { return _languages; } }
@@ -20,7 +18,6 @@ public static class Localization
             if (string.IsNullOrEmpty(_language))
             {
                 _language = PlayerPrefs.GetString("Language", "English");
-                _languageIndex = _languages == null ? -1 : System.Array.IndexOf(_languages, _language);
             }
             return _language;
         }
@@ -30,25 +27,21 @@ public static class Localization
             {
                 return;
             }
-            int index = _languages == null ? -1 : System.Array.IndexOf(_languages, value);
             // Once a table is loaded only its languages can be chosen; before that the choice is just kept.
-            if (_languages != null && index < 0)
+            if (_languages != null && System.Array.IndexOf(_languages, value) < 0)
             {
                 return;
             }
             _language = value;
-            _languageIndex = index;
             PlayerPrefs.SetString("Language", value);
         }
     }
 
-    // Host side: loads a CSV whose header row is "KEY,Language1,Language2,..." and whose other rows are "key,text1,text2,...";
-    // null or empty text clears the table and the chosen language (read again from PlayerPrefs on next use).
+    // Host side: loads a CSV whose header row is "KEY,Language1,Language2,...";
+    // null or empty text clears the languages and the chosen language (read again from PlayerPrefs on next use).
     public static void LoadCSV(string csvText)
     {
-        _dictionary = new Dictionary<string, string[]>();
         _languages = null;
-        _languageIndex = -1;
         if (string.IsNullOrEmpty(csvText))
         {
             _language = null;
@@ -60,40 +53,6 @@ public static class Localization
             return;
         }
         _languages = rows[0].GetRange(1, rows[0].Count - 1).ToArray();
-        for (int i = 1; i < rows.Count; i++)
-        {
-            List<string> row = rows[i];
-            if (row.Count == 0 || string.IsNullOrEmpty(row[0]))
-            {
-                continue;
-            }
-            string[] values = new string[_languages.Length];
-            for (int j = 0; j < values.Length; j++)
-            {
-                values[j] = j + 1 < row.Count ? row[j + 1] : string.Empty;
-            }
-            _dictionary[row[0]] = values;
-        }
-        if (!string.IsNullOrEmpty(_language))
-        {
-            _languageIndex = System.Array.IndexOf(_languages, _language);
-        }
-    }
-
-    // The key's text in the current language, or the key itself when there is none.
-    public static string Get(string key)
-    {
-        // Reading language picks up the saved choice on first use.
-        if (language == null)
-        {
-            return key;
-        }
-        string[] values;
-        if (key != null && _languageIndex >= 0 && _dictionary.TryGetValue(key, out values) && values[_languageIndex].Length > 0)
-        {
-            return values[_languageIndex];
-        }
-        return key;
     }
 
     // RFC 4180 style: commas split fields, double quotes enclose fields with commas, quotes or newlines.

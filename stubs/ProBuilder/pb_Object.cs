@@ -11,7 +11,6 @@ namespace ProBuilder2.Common
         [SerializeField] private pb_IntArray[] _sharedIndices = new pb_IntArray[0];
         private Color[] _meshColors = new Color[0];
 
-        public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } }
         public Color[] colors { get { return (Color[])_colors.Clone(); } }
         public pb_IntArray[] sharedIndices { get { return _sharedIndices; } }
 

@@ -1,20 +1,8 @@
-// Stand-in for UnityEngine.Canvas (Unity engine, not available here): an on/off UI root; ForceUpdateCanvases runs the rebuild hook.
-using System;
+// Stand-in for UnityEngine.Canvas (Unity engine, not available here): an on/off UI root.
 
 namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        // UI graphics subscribe to rebuild their dirty meshes here.
-        public static event Action willRenderCanvases;
-
-        public static void ForceUpdateCanvases()
-        {
-            Action handler = willRenderCanvases;
-            if (handler != null)
-            {
-                handler();
-            }
-        }
     }
 }

@@ -32,11 +32,6 @@ namespace UnityEngine
             set { _skin = value; }
         }
 
-        public static void Label(Rect position, string text)
-        {
-            Label(position, text, skin.label);
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             BeginFrame();

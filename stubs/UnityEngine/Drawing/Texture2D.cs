@@ -11,7 +11,6 @@ namespace UnityEngine
             this.height = height;
             format = textureFormat;
             _pixels = new Color[width * height];
-            UploadedPixels = new Color[width * height];
             for (int i = 0; i < _pixels.Length; i++)
             {
                 _pixels[i] = Stored(Color.clear);
@@ -19,9 +18,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-
-        // Stand-in only: the pixels as of the last Apply (what drawing the texture would show).
-        public Color[] UploadedPixels { get; private set; }
 
         public void SetPixel(int x, int y, Color color)
         {
@@ -50,9 +46,9 @@ namespace UnityEngine
             }
         }
 
+        // Unity uploads the pixels to the GPU here; nothing is drawn in this stand-in.
         public void Apply()
         {
-            UploadedPixels = (Color[])_pixels.Clone();
         }
 
         private Color Stored(Color color)

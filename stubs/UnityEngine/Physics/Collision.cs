@@ -11,15 +11,5 @@ namespace UnityEngine
 
         public GameObject gameObject { get; private set; }
         public Vector3 impulse { get; private set; }
-
-        public Collider collider
-        {
-            get { return gameObject != null ? gameObject.GetComponent<Collider>() : null; }
-        }
-
-        public Transform transform
-        {
-            get { return gameObject != null ? gameObject.transform : null; }
-        }
     }
 }

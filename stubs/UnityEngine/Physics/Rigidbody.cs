@@ -11,12 +11,6 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public Vector3 centerOfMass { get; set; }
 
-        public float mass
-        {
-            get { return _mass; }
-            set { _mass = Mathf.Max(value, 1e-07f); }
-        }
-
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             // Kinematic bodies ignore forces, as in Unity.

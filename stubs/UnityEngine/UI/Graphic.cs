@@ -7,12 +7,9 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
-        private static readonly List<Graphic> _enabledGraphics = new List<Graphic>();
-
         private Color _color = Color.white;
         private bool _verticesDirty = true;
         private readonly List<UIVertex> _vertices = new List<UIVertex>();
-        private readonly List<int> _indices = new List<int>();
 
         // Canvas alpha: a fade from _alphaFrom to _alphaTo over _fadeDuration seconds from _fadeStart.
         private float _alphaFrom = 1f;
@@ -20,11 +17,6 @@ namespace UnityEngine.UI
         private float _fadeStart;
         private float _fadeDuration;
         private bool _fadeUnscaled;
-
-        static Graphic()
-        {
-            Canvas.willRenderCanvases += RebuildDirty;
-        }
 
         protected Graphic()
         {
@@ -78,21 +70,7 @@ namespace UnityEngine.UI
             }
             _vertices.Clear();
             _vertices.AddRange(vh.Vertices);
-            _indices.Clear();
-            _indices.AddRange(vh.Indices);
             _verticesDirty = false;
-        }
-
-        // Host side, and Canvas.willRenderCanvases (run by Canvas.ForceUpdateCanvases): rebuilds every enabled graphic that is dirty.
-        public static void RebuildDirty()
-        {
-            foreach (Graphic graphic in _enabledGraphics.ToArray())
-            {
-                if (graphic != null && graphic._verticesDirty)
-                {
-                    graphic.Rebuild();
-                }
-            }
         }
 
         protected virtual void OnPopulateMesh(VertexHelper vh)
@@ -151,16 +129,11 @@ namespace UnityEngine.UI
         protected override void OnEnable()
         {
             base.OnEnable();
-            if (!_enabledGraphics.Contains(this))
-            {
-                _enabledGraphics.Add(this);
-            }
             SetVerticesDirty();
         }
 
         protected override void OnDisable()
         {
-            _enabledGraphics.Remove(this);
             // The fade is a coroutine in Unity: deactivating the object stops it where it is.
             if (!gameObject.activeInHierarchy)
             {

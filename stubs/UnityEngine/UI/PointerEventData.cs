@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 position { get; set; }
         public InputButton button { get; set; }
     }
 }

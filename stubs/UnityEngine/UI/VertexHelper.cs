@@ -11,7 +11,6 @@ namespace UnityEngine.UI
 
         // Host/Graphic side: the mesh as built.
         internal List<UIVertex> Vertices { get { return _vertices; } }
-        internal List<int> Indices { get { return _indices; } }
 
         public void Clear()
         {
