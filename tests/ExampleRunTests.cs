@@ -10,6 +10,8 @@ public class ExampleRunTests
         TestHost.Boot();
         var best = Program.PlayOneRun();
 
+        // The title's help opened (its ad) and closed (the title's ad again) before the start.
+        Assert.Equal("1000,0,3", string.Join(",", AndroidJavaObject.Calls.FindAll(call => call.Method == "updateAd").GetRange(1, 3).ConvertAll(call => call.Args[0])));
         Assert.True(CacheData.Entity.IsClear);
         Assert.Matches(@"^\d\d:\d\d\.\d\d$", best);
         Assert.Equal(best, StringUtility.TimeToText(UserData.GetHighScore(1)));

@@ -203,6 +203,8 @@ public class ScreenAndToolTests : System.IDisposable
         var b = Get();
         NotSame(a, b);
         True(a.gameObject.activeSelf && a.Inits == 2 && b.Inits == 1 && b.name == "Shot");
+        // An unknown or empty name is logged and gets nothing.
+        True(pool.Get("Ball") == null && pool.Get("") == null);
 
         var x = ScriptableObject.CreateInstance<ExcelData>();
         foreach (var r in new[] { new[] { "a", "b" }, new[] { "c", "d" } }) x.RowDataList.Add(new ExcelData.RowData { DataList = r.ToList() });
