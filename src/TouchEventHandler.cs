@@ -20,7 +20,8 @@ public class TouchEventHandler : SingletonMonoBehaviour<TouchEventHandler>
 
     private void Update()
     {
-        // Two touches pinch instead of dragging; the first frame only records the distance. A press or release is still seen.
+        // Two touches pinch instead of dragging; the first frame only records the distance.
+        // A press or release is still seen.
         if(Input.touchCount >= 2)
         {
             var tDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);

@@ -216,16 +216,22 @@ public class StageTests
         Assert.Null(Life(1).sprite);
     }
 
-    [Fact]
-    public void LastMissOffersPreparedMovieAdOnceElseResetsCountersToResult()
+    // The third play's noodle hits the wall with a movie ad ready, and the miss has played out.
+    static void MissLastLifeWithMovieAdReady()
     {
-        Boot();
         PlayerPrefs.SetInt("PLAY_TIMES", 3);
         Native("PreparedMovieAd", "");
         Go("Game");
         Tap();
         Wall();
         Player.RunSeconds(2.5f);
+    }
+
+    [Fact]
+    public void LastMissOffersPreparedMovieAdOnceElseResetsCountersToResult()
+    {
+        Boot();
+        MissLastLifeWithMovieAdReady();
         Assert.True(MovieAdWindow.Instance.GetComponent<Canvas>().enabled);
         Assert.Equal(1, PlayerPrefs.GetInt("SHOW_VIDEO"));
         Assert.Equal("Game", Scene);
@@ -242,12 +248,7 @@ public class StageTests
     public void ContinueByMovieAdReloadsAtRespawnOnSuccessReopensOnFailureNoGoesToResult()
     {
         Boot(3);
-        PlayerPrefs.SetInt("PLAY_TIMES", 3);
-        Native("PreparedMovieAd", "");
-        Go("Game");
-        Tap();
-        Wall();
-        Player.RunSeconds(2.5f);
+        MissLastLifeWithMovieAdReady();
         Click("NoButton");
         Player.RunSeconds(1);
         Assert.Equal("Result", Scene);

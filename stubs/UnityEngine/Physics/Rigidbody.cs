@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     public class Rigidbody : Component
     {
-        private float _mass = 1f;
+        // Unity's default mass; nothing here sets another.
+        private const float Mass = 1f;
 
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
@@ -21,13 +22,13 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force:
-                    velocity += force * (Time.fixedDeltaTime / _mass);
+                    velocity += force * (Time.fixedDeltaTime / Mass);
                     break;
                 case ForceMode.Acceleration:
                     velocity += force * Time.fixedDeltaTime;
                     break;
                 case ForceMode.Impulse:
-                    velocity += force / _mass;
+                    velocity += force / Mass;
                     break;
                 case ForceMode.VelocityChange:
                     velocity += force;

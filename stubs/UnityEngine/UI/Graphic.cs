@@ -56,8 +56,8 @@ namespace UnityEngine.UI
             _verticesDirty = true;
         }
 
-        // Host side: what the canvas does before drawing: OnPopulateMesh, then every enabled mesh effect of the object.
-        public void Rebuild()
+        // What the canvas does before drawing: OnPopulateMesh, then every enabled mesh effect of the object.
+        private void Rebuild()
         {
             VertexHelper vh = new VertexHelper();
             OnPopulateMesh(vh);
