@@ -78,15 +78,15 @@ public class BGMManager : AudioManager<BGMManager>
 
         if (_isMute)
             return;
-        // Asking for the track already playing does not restart it.
-        if (_audioSourceList[0].isPlaying && _audioSourceList[0].clip.name == bgmName)
-			return;
 
         // Any fade in progress is cancelled and volume restored.
         _isFadeOut = false;
 
         _audioSourceList[0].volume = _volumeDefult;
         _nextAudioName = string.Empty;
+        // Asking for the track already playing does not restart it.
+        if (_audioSourceList[0].isPlaying && _audioSourceList[0].clip.name == bgmName)
+			return;
 
         _audioSourceList[0].clip = _audoClipDic[bgmName];
         _audioSourceList[0].Play();

@@ -18,11 +18,15 @@ public class JumpPlatform : PowerGaugeGimmick
 
 	private bool _isCollidedSomen;
 
+	// The tween's end as set in the scene; each press scales its height from this.
+	private Vector3 _tweenTo;
+
 	protected override void Start()
 	{
 		base.Start();
 		// Gauge starts at zero each time the platform is set up.
 		_powerRate = 0;
+		_tweenTo = GetComponent<TweenPosition>().to;
     }
 
 	protected override void OnPress(bool isDown)
@@ -75,10 +79,8 @@ public class JumpPlatform : PowerGaugeGimmick
 
 		// The tween's height is scaled by rate, so a weaker shot also rises less; rate keeps its
 		// 0.2 floor even without the power bar.
-		Vector3 end = tweenPosition.to;
+		Vector3 end = _tweenTo;
 		end.y = tweenPosition.from.y + ((end.y - tweenPosition.from.y) * rate);
-		// This overwrites tweenPosition.to, so each press scales the previous press's end point
-		// rather than the original one.
 		tweenPosition.to = end;
 
 		tweenPosition.ResetToBeginning();

@@ -14,8 +14,8 @@ public class MovieAdWindowButtonAssistant : ButtonAssistant
     protected override void Update()
     {
         base.Update();
-        // Base Update applies the fade check first. This also disables the button once the ad was
-        // accepted or while it is not ready.
-        _button.interactable = _button.interactable && SingletonMonoBehaviour<MovieAdWindow>.Instance.CanShow;
+        // Base Update applies the fade check first. This also disables the Yes button once the ad
+        // was accepted or while it is not ready; No stays open.
+        _button.interactable = _button.interactable && (!_isYes || SingletonMonoBehaviour<MovieAdWindow>.Instance.CanShow);
     }
 }

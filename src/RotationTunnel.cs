@@ -26,11 +26,11 @@ public class RotationTunnel : GimmickBase
 		if (!GameManager.Instance.IsPlayingGame)
 			return;
 
-		Vector3 angle = transform.rotation.eulerAngles;
-		// Only X is changed; Euler angles read back from a quaternion can flip the other axes.
+		Vector3 angle = Vector3.zero;
+		// Turns about its own X axis; Euler angles read back from a quaternion flip past 90 degrees.
 		angle.x += 0.5f * delta.x;
 
-		_rigidbody.MoveRotation(Quaternion.Euler(angle));
+		_rigidbody.MoveRotation(transform.rotation * Quaternion.Euler(angle));
 	}
 
 	private void OnTriggerStay(Collider other)

@@ -47,8 +47,8 @@ public static class UserData
 	/// </summary>
 	public static float GetHighScore(int stageNo)
 	{
-		// Keys are stage numbers as strings; a stage with no record reports 3609.59.
-		return HighScoreDict.GetValueOrDefault(stageNo.ToString(), 3609.59f);
+		// Keys are stage numbers as strings; a stage with no record reports HIGH_SCOER_DEFALUT.
+		return HighScoreDict.GetValueOrDefault(stageNo.ToString(), HIGH_SCOER_DEFALUT);
 	}
 
 	/// <summary>

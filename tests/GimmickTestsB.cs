@@ -139,6 +139,9 @@ public class GimmickTestsB
         var g = Play<RotationTunnel>(r => { F(r, "_speed", 7f); F(r, "_speedDirection", 1); }, typeof(Rigidbody));
         Drag(V(40, 0));
         Near(new Vector3(20, 0, 0), g.transform.eulerAngles);
+        // Past vertical the drag keeps turning the same way.
+        Drag(V(160, 0), V(40, 0));
+        Near(new Vector3(0, -0.5f, 0.866f), g.transform.rotation * Vector3.up);
         Rb.velocity = new Vector3(1, 2, 3);
         g.SendMessage("OnTriggerStay", Col);
         Near(new Vector3(7, 2, 3), Rb.velocity);

@@ -49,6 +49,12 @@ public class ServiceTests
         bgm.PlayBGM("BGM_None");
         Assert.Equal((time, "BGM_Title"), (src.time, src.clip.name));
         Assert.Equal(2, Debug.Logs.Count(l => l.StartsWith("Warning:")));
+        // Asking again for the playing track cancels a fade and its queued track.
+        bgm.FadeOutBGM("BGM_Result");
+        Player.RunFrames(1);
+        bgm.PlayBGM("BGM_Title");
+        Player.RunSeconds(0.3f);
+        Assert.Equal(("BGM_Title", true, 0.25f), (src.clip.name, src.isPlaying, src.volume));
 
         bgm.FadeOutBGM("BGM_Result");
         Player.RunFrames(1);

@@ -265,6 +265,9 @@ public class StageTests
         Assert.Contains(AndroidJavaObject.Calls, c => c.Method == "showMovieAd");
         Assert.Equal(0, Sounds("BGM_InGame"));
         Native("FinishedPlayingMovieAd", "false");
+        Player.RunFrames(1);
+        // An unprepared ad leaves only the offer's decline open.
+        Assert.Equal((false, true), (Find("YesButton").GetComponent<Button>().interactable, Find("NoButton").GetComponent<Button>().interactable));
         Native("PreparedMovieAd", "");
         Assert.True(MovieAdWindow.Instance.CanShow);
         Player.RunFrames(1);

@@ -8,7 +8,7 @@ public class UserDataTests
     {
         TestHost.NewStart();
         TestHost.ClearPrefs();
-        Assert.Equal(3609.59f, UserData.GetHighScore(2));
+        Assert.Equal(UserData.HIGH_SCOER_DEFALUT, UserData.GetHighScore(2));
         UserData.HighScoreDict["2"] = 12.345678f;
         UserData.HighScoreDict["10"] = 0.1f;
         UserData.PlayCount = 7;
