@@ -47,12 +47,12 @@ public class AreaChecker : MonoBehaviour
     {
         // Skipped when no MapManager exists; otherwise the object is renamed, e.g. area 3 becomes
         // "Area_3", and MapManager revalidates.
-        if (!SingletonMonoBehaviour<MapManager>.ExistInstantce())
+        if (!MapManager.ExistInstantce())
         {
             return;
         }
         gameObject.name = "Area_" + _areaNo;
-        SingletonMonoBehaviour<MapManager>.Instance.OnValidate();
+        MapManager.Instance.OnValidate();
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class AreaChecker : MonoBehaviour
     /// </summary>
     public bool IsContainsSomen()
     {
-        var somenPos = SingletonMonoBehaviour<Somen>.Instance.transform.position;
+        var somenPos = Somen.Instance.transform.position;
         var targetPos = transform.position + _areaCenter;
 
         return

@@ -6,7 +6,7 @@ public class AutoBGMSwitcher : MonoBehaviour
     {
         // The first track is picked after a short delay. Later scene loads go through
         // OnLevelWasLoaded.
-        StartCoroutine(this.DelayMethod(0.01f, () => ChangeBGM(SingletonMonoBehaviour<SceneNavigator>.Instance.CurrentSceneNo)));
+        StartCoroutine(this.DelayMethod(0.01f, () => ChangeBGM(SceneNavigator.Instance.CurrentSceneNo)));
     }
 
     private void OnLevelWasLoaded(int level)
@@ -21,15 +21,15 @@ public class AutoBGMSwitcher : MonoBehaviour
     {
         if (sceneNo == 2)
         {
-            SingletonMonoBehaviour<BGMManager>.Instance.PlayBGM("BGM_InGame");
+            BGMManager.Instance.PlayBGM("BGM_InGame");
         }
         else if (sceneNo == 3)
         {
-            SingletonMonoBehaviour<BGMManager>.Instance.PlayBGM("BGM_Result");
+            BGMManager.Instance.PlayBGM("BGM_Result");
         }
         else
         {
-            SingletonMonoBehaviour<BGMManager>.Instance.PlayBGM("BGM_Title");
+            BGMManager.Instance.PlayBGM("BGM_Title");
         }
     }
 }

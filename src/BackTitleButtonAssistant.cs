@@ -23,9 +23,9 @@ public class BackTitleButtonAssistant : ButtonAssistant
         
         if (_location == 0)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithPause(false);
+            AdManager.Instance.UpdateAdWithPause(false);
         }
         
-        SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("Title");
+        SceneNavigator.Instance.MoveSceneFade("Title");
     }
 }

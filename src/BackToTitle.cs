@@ -18,13 +18,13 @@ public class BackToTitle : MonoBehaviour
     /// </summary>
     public void BackToTtle()
     {
-        SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Button", 0f, 1f, 2f);
+        SEManager.Instance.PlaySE("SE_Button", 0f, 1f, 2f);
         
         if (_location == 0)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithPause(false);
+            AdManager.Instance.UpdateAdWithPause(false);
         }
         
-        SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("Title");
+        SceneNavigator.Instance.MoveSceneFade("Title");
     }
 }

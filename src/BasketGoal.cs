@@ -31,6 +31,6 @@ public class BasketGoal : MonoBehaviour
         _soupEffect.transform.position = other.transform.position;
         _soupEffect.SetActive(true);
 
-        SingletonMonoBehaviour<GameManager>.Instance.End(true);
+        GameManager.Instance.End(true);
     }
 }

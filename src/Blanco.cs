@@ -39,7 +39,7 @@ public class Blanco : GimmickBase
 
     protected override void OnDrag(Vector2 delta)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
         if(_somen == null) return;
 
         // A sideways flick before pulling marks it as horizontal, so the release that follows does
@@ -90,7 +90,7 @@ public class Blanco : GimmickBase
     {
         base.Update();
 
-        if(_isPulling && !SingletonMonoBehaviour<TouchEventHandler>.Instance.IsDragging)
+        if(_isPulling && !TouchEventHandler.Instance.IsDragging)
         {
             if(isDragHori){
                 isDragHori = false;

@@ -31,13 +31,13 @@ public class ButtonAssistant : MonoBehaviour
 
     protected virtual void OnClick()
     {
-        SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Button", 0f, 1f, 1f);
+        SEManager.Instance.PlaySE("SE_Button", 0f, 1f, 1f);
         onClick();
     }
 
     protected virtual void Update()
     {
         // Blocks input for the whole fade, so no second scene move can start mid-transition.
-        _button.interactable = !SingletonMonoBehaviour<SceneNavigator>.Instance.IsFading;
+        _button.interactable = !SceneNavigator.Instance.IsFading;
     }
 }

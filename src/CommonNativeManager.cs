@@ -48,7 +48,7 @@ public class CommonNativeManager : SingletonMonoBehaviour<CommonNativeManager>
         }
         
         // No ad update until the title has been left at least once.
-        if(SingletonMonoBehaviour<SceneNavigator>.Instance.TitleCount != 0 )
+        if(SceneNavigator.Instance.TitleCount != 0 )
         {
             AdManager.Instance.UpdateAdWithScene(SceneNavigator.Instance.CurrentSceneName);
         }

@@ -14,7 +14,7 @@ public class DistanceToGoalBar : MonoBehaviour
     private void Update()
     {
         // Target fraction, e.g. area 3 of 5 areas gives 3 / 4 = 0.75.
-        float num = (float)SingletonMonoBehaviour<MapManager>.Instance.CurrentAreaNo / (float)(SingletonMonoBehaviour<MapManager>.Instance.AreaNum - 1);
+        float num = (float)MapManager.Instance.CurrentAreaNo / (float)(MapManager.Instance.AreaNum - 1);
         
         if (_scrollbar.size >= num)
         {

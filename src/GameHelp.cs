@@ -9,7 +9,7 @@ public class GameHelp : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
         
         // When the previous scene is none, Game or Result, play starts immediately. Otherwise time
         // stays frozen until a tap.
-        if (SingletonMonoBehaviour<SceneNavigator>.Instance.BeforeSceneName.AnyEqual(new string[] { string.Empty, "Game", "Result" }))
+        if (SceneNavigator.Instance.BeforeSceneName.AnyEqual(new string[] { string.Empty, "Game", "Result" }))
         {
             GameStart();
         }
@@ -26,7 +26,7 @@ public class GameHelp : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
 
     private void GameStart()
     {
-        SingletonMonoBehaviour<GameManager>.Instance.Begin();
+        GameManager.Instance.Begin();
         gameObject.SetActive(false);
         Time.timeScale = 1f;
     }

@@ -53,7 +53,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         _isRespawn = CacheData.Entity.RespawnAreaNo != -1;
         if(_isRespawn)
         {
-            SingletonMonoBehaviour<MapManager>.Instance.SetAreaNo(CacheData.Entity.RespawnAreaNo);
+            MapManager.Instance.SetAreaNo(CacheData.Entity.RespawnAreaNo);
 
             _time = CacheData.Entity.CurrentTime;
         }
@@ -63,10 +63,10 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         if(Application.isPlaying)
         {
             Instantiate(Resources.Load<GameObject>("Prefab/Object/Somen"));
-            Somen.Instance.transform.position = SingletonMonoBehaviour<MapManager>.Instance.SpawnSomenPostion;
+            Somen.Instance.transform.position = MapManager.Instance.SpawnSomenPostion;
         }
 
-        SingletonMonoBehaviour<CameraController>.Instance.InitPostion(SingletonMonoBehaviour<MapManager>.Instance.CurrentAreaChecker);
+        CameraController.Instance.InitPostion(MapManager.Instance.CurrentAreaChecker);
 
         // PLAY_TIMES counts attempts 1 to 3; lives already spent are shown as off icons.
         var tPlayTimes = PlayerPrefs.GetInt("PLAY_TIMES", 1);
@@ -91,7 +91,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         // Capped at 3599.59 seconds so the time never reaches an hour.
         _time = Mathf.Min(_time + Time.deltaTime, 3599.59f);
 
-        if(SingletonMonoBehaviour<MapManager>.Instance.CurrentAreaNo == -1)
+        if(MapManager.Instance.CurrentAreaNo == -1)
         {
             _courseOutTime += Time.deltaTime;
         }
@@ -135,7 +135,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
             UserData.HighScoreDict[tStageNo.ToString()] =_time < tCurrentHighScore ? _time : tCurrentHighScore;
 
             // Time is sent in hundredths, e.g. 12.34 s becomes 1234.
-            SingletonMonoBehaviour<RankingManager>.Instance.ReportScore(CacheData.Entity.StageNo, _time * 100);
+            RankingManager.Instance.ReportScore(CacheData.Entity.StageNo, _time * 100);
 
             CacheData.Entity.IsNewRecored = _time < tCurrentHighScore;
         }
@@ -158,7 +158,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
                 // SE再生
                 SEManager.Instance.PlaySE("SE_Clear",0f,1.0f,1.0f);
                 
-                SingletonMonoBehaviour<ClearLogo>.Instance.Show();
+                ClearLogo.Instance.Show();
             }));
             
             // Leaves 2.5 s for the clear logo after the 0.5 s lead-in.
@@ -192,8 +192,8 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
             StartCoroutine(this.DelayMethod(tDelayTime, () => {
                 PlayerPrefs.SetInt("PLAY_TIMES", playTimes + 1);
     
-                CacheData.Entity.RespawnAreaNo = SingletonMonoBehaviour<MapManager>.Instance.RespawnAreaNo;
-                CacheData.Entity.CurrentTime = SingletonMonoBehaviour<GameManager>.Instance.CurrentTime;
+                CacheData.Entity.RespawnAreaNo = MapManager.Instance.RespawnAreaNo;
+                CacheData.Entity.CurrentTime = GameManager.Instance.CurrentTime;
     
                 SceneNavigator.Instance.MoveSceneFade("Game");
             }));
@@ -264,7 +264,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     public void ResumeGameOnGuide()
     {
         _isPlayingGame = true;
-        SingletonMonoBehaviour<HelpGestureController>.Instance.Resume();
+        HelpGestureController.Instance.Resume();
         Time.timeScale = 1;
     }
 
@@ -273,7 +273,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
     /// </summary>
     private void OnShowGuide()
     {
-        SingletonMonoBehaviour<HelpGestureController>.Instance.ShowGesture(true);
+        HelpGestureController.Instance.ShowGesture(true);
     }
 
     public void OnDisableGuide()

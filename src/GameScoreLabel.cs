@@ -11,7 +11,7 @@ public class GameScoreLabel : MonoBehaviour
     {
         UpdateText(0);
         // The label shows 0 until GameManager raises OnChangeScore.
-        SingletonMonoBehaviour<GameManager>.Instance.OnChangeScore += UpdateText;
+        GameManager.Instance.OnChangeScore += UpdateText;
     }
 
     private void UpdateText(int score)

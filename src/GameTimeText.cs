@@ -15,6 +15,6 @@ public class GameTimeText : MonoBehaviour
             _text = GetComponent<Text>();
         }
         
-        _text.text = StringUtility.TimeToText(SingletonMonoBehaviour<GameManager>.Instance.CurrentTime);
+        _text.text = StringUtility.TimeToText(GameManager.Instance.CurrentTime);
     }
 }

@@ -32,10 +32,10 @@ public abstract class GimmickBase : MonoBehaviour
         _targetAreaNo = transform.GetComponentInParent<AreaChecker>().AreaNo;
 
         //コールバック
-        SingletonMonoBehaviour<TouchEventHandler>.Instance.onPress += ((bool isDown) => { if(_isEnabled) OnPress(isDown); });
+        TouchEventHandler.Instance.onPress += ((bool isDown) => { if(_isEnabled) OnPress(isDown); });
         // The handlers are added on every Start and never removed.
-        SingletonMonoBehaviour<TouchEventHandler>.Instance.onDrag += ((Vector2 delta) => { if(_isEnabled) OnDrag(delta); });
-        SingletonMonoBehaviour<TouchEventHandler>.Instance.onPinch += ((float delta) => { if(_isEnabled) OnPinch(delta); });
+        TouchEventHandler.Instance.onDrag += ((Vector2 delta) => { if(_isEnabled) OnDrag(delta); });
+        TouchEventHandler.Instance.onPinch += ((float delta) => { if(_isEnabled) OnPinch(delta); });
     }
 
     protected virtual void OnPress(bool isDown) { }
@@ -50,13 +50,13 @@ public abstract class GimmickBase : MonoBehaviour
         _previousEnabled = _isEnabled;
 
         //親エリアのエリアNoとマップマネージャのエリアNoが合致する時に、ギミックが有効になる
-        _isEnabled = SingletonMonoBehaviour<MapManager>.Instance.CurrentAreaNo == _targetAreaNo;
+        _isEnabled = MapManager.Instance.CurrentAreaNo == _targetAreaNo;
 
         //エリアが進んだタイミング（画面が切り替わったタイミング）で当該ギミックのヘルプを表示
         if(_previousEnabled && !_isEnabled)
         {
             // This runs on the frame the gimmick stops being enabled.
-            SingletonMonoBehaviour<HelpGestureController>.Instance.SetGimmickStatus(ID);
+            HelpGestureController.Instance.SetGimmickStatus(ID);
         }
     }
 

@@ -19,11 +19,11 @@ public class HelpCloseButtonAssistant : ButtonAssistant
         // resumes time.
         if (_isTitleHelp)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithScene("Title", false);
+            AdManager.Instance.UpdateAdWithScene("Title", false);
         }
         else
         {
-            SingletonMonoBehaviour<GameManager>.Instance.Begin();
+            GameManager.Instance.Begin();
             gameObject.SetActive(false);
             Time.timeScale = 1f;
         }

@@ -36,7 +36,7 @@ public class MainManager : SingletonMonoBehaviour<MainManager>
         
         // Saving on every fade-out persists user data before each scene load, not only on pause or
         // quit.
-        SingletonMonoBehaviour<SceneNavigator>.Instance.OnFinishedFadeOut += UserData.Save;
+        SceneNavigator.Instance.OnFinishedFadeOut += UserData.Save;
     }
 
     private void OnApplicationPause(bool pauseStatus)

@@ -11,7 +11,7 @@ public class MovieAdWindow : SingletonMonoBehaviour<MovieAdWindow>
     {
         get
         {
-            return !_isPlayed && SingletonMonoBehaviour<AdManager>.Instance.IsPreparedMovieAd;
+            return !_isPlayed && AdManager.Instance.IsPreparedMovieAd;
         }
     }
 
@@ -23,14 +23,14 @@ public class MovieAdWindow : SingletonMonoBehaviour<MovieAdWindow>
 
     public void Show()
     {
-        SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithPause(true);
+        AdManager.Instance.UpdateAdWithPause(true);
         GetComponent<Canvas>().enabled = true;
     }
 
     public void ClikButton(bool isYes)
     {
         // The pause ad state is cleared whichever answer is given.
-        SingletonMonoBehaviour<AdManager>.Instance.UpdateAdWithPause(false);
+        AdManager.Instance.UpdateAdWithPause(false);
         
         if (!isYes)
         {
@@ -43,15 +43,15 @@ public class MovieAdWindow : SingletonMonoBehaviour<MovieAdWindow>
         
         if (isYes)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.ShowMovieAd(delegate(bool isSuccess)
+            AdManager.Instance.ShowMovieAd(delegate(bool isSuccess)
             {
                 if (isSuccess)
                 {
                     // Carries the respawn area and elapsed time across the Game reload so the run
                     // continues.
-                    CacheData.Entity.RespawnAreaNo = SingletonMonoBehaviour<MapManager>.Instance.RespawnAreaNo;
-                    CacheData.Entity.CurrentTime = SingletonMonoBehaviour<GameManager>.Instance.CurrentTime;
-                    SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("Game");
+                    CacheData.Entity.RespawnAreaNo = MapManager.Instance.RespawnAreaNo;
+                    CacheData.Entity.CurrentTime = GameManager.Instance.CurrentTime;
+                    SceneNavigator.Instance.MoveSceneFade("Game");
                 }
                 else
                 {
@@ -62,7 +62,7 @@ public class MovieAdWindow : SingletonMonoBehaviour<MovieAdWindow>
         }
         else
         {
-            SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("Result");
+            SceneNavigator.Instance.MoveSceneFade("Result");
         }
     }
 }

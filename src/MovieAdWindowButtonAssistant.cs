@@ -8,7 +8,7 @@ public class MovieAdWindowButtonAssistant : ButtonAssistant
     protected override void OnClick()
     {
         base.OnClick();
-        SingletonMonoBehaviour<MovieAdWindow>.Instance.ClikButton(_isYes);
+        MovieAdWindow.Instance.ClikButton(_isYes);
     }
 
     protected override void Update()
@@ -16,6 +16,6 @@ public class MovieAdWindowButtonAssistant : ButtonAssistant
         base.Update();
         // Base Update applies the fade check first. This also disables the Yes button once the ad
         // was accepted or while it is not ready; No stays open.
-        _button.interactable = _button.interactable && (!_isYes || SingletonMonoBehaviour<MovieAdWindow>.Instance.CanShow);
+        _button.interactable = _button.interactable && (!_isYes || MovieAdWindow.Instance.CanShow);
     }
 }

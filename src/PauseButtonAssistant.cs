@@ -6,6 +6,6 @@ public class PauseButtonAssistant : ButtonAssistant
     {
         // Replaces the base check rather than extending it: the button needs no fade and a running
         // game.
-        _button.interactable = !SingletonMonoBehaviour<SceneNavigator>.Instance.IsFading && SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame;
+        _button.interactable = !SceneNavigator.Instance.IsFading && GameManager.Instance.IsPlayingGame;
     }
 }

@@ -27,7 +27,7 @@ public class PullingFireGimmick : GimmickBase
 
     protected override void OnDrag(Vector2 delta)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
         if(_somen == null) return;
 
         // The noodle is held still while the player pulls.
@@ -48,10 +48,10 @@ public class PullingFireGimmick : GimmickBase
     protected override void Update()
     {
         base.Update();
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
 
         // A finished drag is the release that launches the noodle.
-        if(_isPulling && !SingletonMonoBehaviour<TouchEventHandler>.Instance.IsDragging)
+        if(_isPulling && !TouchEventHandler.Instance.IsDragging)
         {
             _isPulling = false;
             _somen.transform.SetParent(transform.root);

@@ -15,6 +15,6 @@ public class SharePlugin : NativePlugin
         Debug.Log("Tweet 文字数 : " + text.Length + "\n" + text);
         // Needs the CommonNativeManager singleton; the whole text goes as the single Java
         // argument.
-        SingletonMonoBehaviour<CommonNativeManager>.Instance.CommonAndroidPlugin.Call("launchTwitterWithMessage", new object[] { text });
+        CommonNativeManager.Instance.CommonAndroidPlugin.Call("launchTwitterWithMessage", new object[] { text });
     }
 }

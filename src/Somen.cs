@@ -43,7 +43,7 @@ public class Somen : SingletonMonoBehaviour<Somen>
         // Hitting the same object over and over neither plays the sound nor squashes again.
         if(_lastCollisionObject == collision.gameObject) return;
 
-        SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Fall");
+        SEManager.Instance.PlaySE("SE_Fall");
 
         _lastCollisionObject = collision.gameObject;
         // The impulse is subtracted, scaled by 40, so a harder hit squashes the noodle more along

@@ -15,7 +15,7 @@ public class SwipeRotationGimmick : GimmickBase
 
     protected override void OnDrag(Vector2 delta)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
 
         Vector3 angle = transform.rotation.eulerAngles;
         // Dragging 4 px sideways turns it 1° about y.

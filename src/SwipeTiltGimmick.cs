@@ -12,7 +12,7 @@ public class SwipeTiltGimmick : GimmickBase
 
     protected override void OnDrag(Vector2 delta)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
         if(_isReverse) delta *= -1f;
 
         float x = AdjustAngle(transform.localEulerAngles.x, delta.y, _angleLimitMin.x, _angleLimitMax.x);

@@ -22,7 +22,7 @@ public class SwipeTurnOverGimmick : GimmickBase
 
     protected override void OnDrag(Vector2 delta)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
         if(!_isMoving) return;
 
         float angle = transform.localEulerAngles.y;

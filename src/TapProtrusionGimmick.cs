@@ -16,7 +16,7 @@ public class TapProtrusionGimmick : GimmickBase
 
     protected override void OnPress(bool isDown)
     {
-        if(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame) return;
+        if(!GameManager.Instance.IsPlayingGame) return;
 
         if(isDown && !_isMoving)
         {

@@ -23,7 +23,7 @@ public class TappingTiltGimmick : GimmickBase
         base.Update();
 
         float limit = _initialLimit;
-        if(SingletonMonoBehaviour<TouchEventHandler>.Instance.IsPressing && _isEnabled)
+        if(TouchEventHandler.Instance.IsPressing && _isEnabled)
         {
             limit = _angleLimit;
         }

@@ -12,11 +12,11 @@ public class ToStageSelectButtonAssistant : ButtonAssistant
         // Any other GameType leaves the scene unchanged.
         if (UnityProjectSetting.Entity.GameType == GameType.ModeSelect)
         {
-            SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("ModeSelect");
+            SceneNavigator.Instance.MoveSceneFade("ModeSelect");
         }
         else if (UnityProjectSetting.Entity.GameType == GameType.LevelSelect)
         {
-            SingletonMonoBehaviour<SceneNavigator>.Instance.MoveSceneFade("LevelSelect");
+            SceneNavigator.Instance.MoveSceneFade("LevelSelect");
         }
     }
 }

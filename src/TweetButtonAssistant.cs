@@ -9,6 +9,6 @@ public class TweetButtonAssistant : ButtonAssistant
     {
         base.OnClick();
         // Sharing is delegated to ShareManager along with this button's configured location.
-        SingletonMonoBehaviour<ShareManager>.Instance.Tweet(_location);
+        ShareManager.Instance.Tweet(_location);
     }
 }
