@@ -21,7 +21,7 @@ public class BackTitleButtonAssistant : ButtonAssistant
         PlayerPrefs.SetInt("PLAY_TIMES", 1);
         PlayerPrefs.SetInt("SHOW_VIDEO", 0);
         
-        if (_location == 0)
+        if (_location == Location.Game)
         {
             AdManager.Instance.UpdateAdWithPause(false);
         }

@@ -20,7 +20,7 @@ public class BackToTitle : MonoBehaviour
     {
         SEManager.Instance.PlaySE("SE_Button", 0f, 1f, 2f);
         
-        if (_location == 0)
+        if (_location == Location.Game)
         {
             AdManager.Instance.UpdateAdWithPause(false);
         }

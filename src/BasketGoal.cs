@@ -22,8 +22,8 @@ public class BasketGoal : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         if(_wasGoal) return;
-        // Only objects on layer 10 count as reaching the goal.
-        if(other.gameObject.layer != 10) return;
+        // Only objects on the Scene layer count as reaching the goal.
+        if(other.gameObject.layer != (int)LayerType.Scene) return;
 
         // Set before ending the game so a second trigger contact cannot end it twice.
         _wasGoal = true;

@@ -7,7 +7,7 @@ public class BestLabel : MonoBehaviour
     {
         float highScore = UserData.GetHighScore(CacheData.Entity.StageNo);
         // The label shows only when the stored best time is below this cap.
-        gameObject.SetActive(highScore < 3599.59f);
+        gameObject.SetActive(highScore < UserData.HIGH_SCOER_DEFALUT);
         GetComponent<Text>().text = StringUtility.TimeToText(highScore);
     }
 }

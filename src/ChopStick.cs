@@ -122,7 +122,7 @@ public class ChopStick : GimmickBase
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		// A noodle entering after a missed press turns the sticks into physical bodies it can

@@ -17,7 +17,7 @@ public class FlipperCeilingTrigger : MonoBehaviour
 		if (_ceiling.activeSelf)
 			return;
 
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		_ceiling.SetActive(true);

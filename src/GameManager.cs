@@ -89,7 +89,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         }
 
         // Capped at 3599.59 seconds so the time never reaches an hour.
-        _time = Mathf.Min(_time + Time.deltaTime, 3599.59f);
+        _time = Mathf.Min(_time + Time.deltaTime, UserData.HIGH_SCOER_DEFALUT);
 
         if(MapManager.Instance.CurrentAreaNo == -1)
         {

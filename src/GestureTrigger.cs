@@ -6,8 +6,8 @@ public class GestureTrigger : MonoBehaviour {
   [SerializeField] private float _delay;
 
   private void OnTriggerEnter(Collider other) {
-    // Only colliders on layer 10 show the gesture; every other layer is ignored.
-    if (other.gameObject.layer != 10) {
+    // Only colliders on the Scene layer show the gesture; every other layer is ignored.
+    if (other.gameObject.layer != (int)LayerType.Scene) {
       return;
     }
     StartCoroutine(ShowGesture());

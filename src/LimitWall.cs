@@ -4,8 +4,8 @@ public class LimitWall : MonoBehaviour
 {
 	private void OnTriggerEnter(Collider other)
 	{
-		// Only colliders on layer 10 end the game; anything else is ignored.
-		if(other.gameObject.layer != 10) {
+		// Only colliders on the Scene layer end the game; anything else is ignored.
+		if(other.gameObject.layer != (int)LayerType.Scene) {
 			return;
 		}
 		// ゲーム終了

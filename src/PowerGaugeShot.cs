@@ -67,7 +67,7 @@ public class PowerGaugeShot : PowerGaugeGimmick
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		_somen = other.gameObject;

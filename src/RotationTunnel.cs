@@ -35,7 +35,7 @@ public class RotationTunnel : GimmickBase
 
 	private void OnTriggerStay(Collider other)
 	{
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		// Only the chosen axis is overwritten each physics step; the other velocity parts are

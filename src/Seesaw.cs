@@ -30,7 +30,7 @@ public class Seesaw : GimmickBase
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		if (_ceiling == null)

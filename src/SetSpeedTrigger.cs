@@ -6,7 +6,7 @@ public class SetSpeedTrigger : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if(other.gameObject.layer != 10) return;
+        if(other.gameObject.layer != (int)LayerType.Scene) return;
 
         // Sets the velocity of the noodle directly instead of adding force.
         other.gameObject.GetComponentInFamily<Rigidbody>().velocity = _velocity;

@@ -56,7 +56,7 @@ public class TapProtrusionGimmick : GimmickBase
     {
         if(_isTriggerdSomen) return;
         if(!_isMoving) return;
-        if(other.gameObject.layer != 10) return;
+        if(other.gameObject.layer != (int)LayerType.Scene) return;
 
 
         _isTriggerdSomen = true;

@@ -30,7 +30,7 @@ public class TimingShot : GimmickBase
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer != 10)
+		if (other.gameObject.layer != (int)LayerType.Scene)
 			return;
 
 		_somen = other.gameObject;
