@@ -24,9 +24,9 @@ public class CameraSizeAdjuster : UIAdjuster
     protected override void AdjustUI()
     {
         base.AdjustUI();
-        float num = ASPECT_RATE_DICT[_basisAspectRateType];
+        float basisAspectRate = ASPECT_RATE_DICT[_basisAspectRateType];
         // Keeps the visible world width fixed, since size times aspect stays 6 × 0.5633803.
         // Example: at aspect 0.75, 6 × 0.5633803 / 0.75 ≈ 4.51.
-        base.GetComponent<Camera>().orthographicSize = _basisCameraSize * num / base.CurrentAspectRate;
+        GetComponent<Camera>().orthographicSize = _basisCameraSize * basisAspectRate / CurrentAspectRate;
     }
 }

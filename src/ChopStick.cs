@@ -44,7 +44,7 @@ public class ChopStick : GimmickBase
 			float distance = transform.position.x - _somen.transform.position.x;
 
 			// distance is positive while the noodle is still left of the sticks.
-			_isCatched = (distance <= 1) && (distance > -0.2f) ? true : false;
+			_isCatched = (distance <= 1) && (distance > -0.2f);
 			Debug.Log(distance + " : " + _isCatched);
 
 			// On a catch the left stick's collider is turned off so it does not knock the noodle,

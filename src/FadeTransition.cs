@@ -101,7 +101,7 @@ public class FadeTransition : MonoBehaviour
             
             // GUI.color tints the texture black at the current alpha.
             GUI.color = new Color(0f, 0f, 0f, _fadeAlpha);
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), _blackTexture);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), _blackTexture);
         }
     }
 }

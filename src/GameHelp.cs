@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class GameHelp : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
+public class GameHelp : MonoBehaviour, IPointerDownHandler
 {
     private void Start()
     {
@@ -9,7 +9,7 @@ public class GameHelp : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
         
         // When the previous scene is none, Game or Result, play starts immediately. Otherwise time
         // stays frozen until a tap.
-        if (SceneNavigator.Instance.BeforeSceneName.AnyEqual(new string[] { string.Empty, "Game", "Result" }))
+        if (SceneNavigator.Instance.BeforeSceneName.AnyEqual(string.Empty, "Game", "Result"))
         {
             GameStart();
         }

@@ -76,13 +76,13 @@ public class GridDeployer : MonoBehaviour
 
         // Centres the line: 5 children spaced 1 give offset -2, so positions run -2 to 2.
         var previousSpaceOffset = -_previousSpace * (beDeployeds.Count - 1) / 2;
-        var nextSpaceoffset = (float)0;
+        var nextSpaceoffset = 0f;
         if (_limit != 0)
         {
             // With 7 children and limit 3, the columns start at -1 and there are ceil(7/3)=3 rows
             // starting at -1.
             previousSpaceOffset = -_previousSpace * (Mathf.Min(_limit, beDeployeds.Count) - 1) / 2;
-            var widthNum = Mathf.CeilToInt((float)beDeployeds.Count / (float)_limit);
+            var widthNum = Mathf.CeilToInt((float)beDeployeds.Count / _limit);
             nextSpaceoffset = -_nextSpace * (widthNum - 1) / 2;
         }
         if (_previousPivot == PivotType.First)

@@ -34,14 +34,14 @@ public class HelpGestureController : SingletonMonoBehaviour<HelpGestureControlle
   /// 有効なパワーゲージが存在したらボタンを出現させる
   /// </summary>
   private void LateUpdate() {
-    bool invisible = false;
+    bool visible = false;
     for (int i = 0; i < _powerGaugeGimmickList.Count; i++) {
       if (_powerGaugeGimmickList[i].IsEnabled) {
-        invisible = true;
+        visible = true;
         break;
       }
     }
-    if (invisible) {
+    if (visible) {
       GameManager.Instance.OnEnableGuide();
     } else {
       GameManager.Instance.OnDisableGuide();
@@ -55,32 +55,32 @@ public class HelpGestureController : SingletonMonoBehaviour<HelpGestureControlle
   public void ShowGesture(bool isForce = false) {
     // vow突破時に無理やり表示する場合
     if (isForce) {
-      bool invisible = false;
+      bool visible = false;
       for (int i = 0; i < _powerGaugeGimmickList.Count; i++) {
         if (_powerGaugeGimmickList[i].IsEnabled) {
           SetGimmickStatus(_powerGaugeGimmickList[i].ID);
-          invisible = true;
+          visible = true;
           slow = true;
           idx = i;
         }
       }
-      _gestureList[idx].SetActive(invisible);
+      _gestureList[idx].SetActive(visible);
     // 踏んだ際に表示する場合
     } else {
-      bool invisible = false;
+      bool visible = false;
       // When several gimmicks qualify, the last one in list order sets idx.
       for (int i = 0; i < _powerGaugeGimmickList.Count; i++) {
         if (_powerGaugeGimmickList[i].IsEnabled && GetGimmickStatus(_powerGaugeGimmickList[i].ID) == 0) {
-          invisible = true;
+          visible = true;
           slow = true;
           idx = i;
         }
       }
       // With nothing to show, play restarts here, because the trigger stopped it before its delay.
-      if (!invisible) {
+      if (!visible) {
         GameManager.Instance.IsPlayingGame = true;
       }
-      _gestureList[idx].SetActive(invisible);
+      _gestureList[idx].SetActive(visible);
     }
   }
 

@@ -72,7 +72,7 @@ public class PowerGaugeShot : PowerGaugeGimmick
 
 		_somen = other.gameObject;
 		// The captured noodle is given a fixed velocity of (-2, -2, 0) on entry.
-		_somen.gameObject.GetComponentInFamily<Rigidbody>().velocity = new Vector3(-2.0f, -2.0f, 0);
+		_somen.GetComponentInFamily<Rigidbody>().velocity = new Vector3(-2.0f, -2.0f, 0);
 
 		// Disabling the child collider stops a second catch until Reset re-enables it.
 		transform.GetComponentInChildren<Collider>().enabled = false;

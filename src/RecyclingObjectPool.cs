@@ -25,7 +25,7 @@ public class RecyclingObjectPool : MonoBehaviour
 
         for (int i = 0; i < objectList.Count; i++)
         {
-            GameObject o = Instantiate(objectList[i]) as GameObject;
+            GameObject o = Instantiate(objectList[i]);
             o.transform.parent = transform;
             o.name = objectList[i].name;
             o.transform.position = Vector3.zero;
@@ -64,7 +64,7 @@ public class RecyclingObjectPool : MonoBehaviour
         else
         {
             // Empty pool grows by cloning the template, so the pool has no upper size.
-            o = Instantiate(_originalDict[objectName]) as GameObject;
+            o = Instantiate(_originalDict[objectName]);
             o.name = objectName;
 		   	o.transform.parent = transform;
         }

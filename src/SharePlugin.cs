@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class SharePlugin : NativePlugin
 {
-    public SharePlugin()
-    {
-    }
     public void Init()
     {
         Init(null, string.Empty);
@@ -15,6 +12,6 @@ public class SharePlugin : NativePlugin
         Debug.Log("Tweet 文字数 : " + text.Length + "\n" + text);
         // Needs the CommonNativeManager singleton; the whole text goes as the single Java
         // argument.
-        CommonNativeManager.Instance.CommonAndroidPlugin.Call("launchTwitterWithMessage", new object[] { text });
+        CommonNativeManager.Instance.CommonAndroidPlugin.Call("launchTwitterWithMessage", text);
     }
 }

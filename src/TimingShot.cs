@@ -34,7 +34,7 @@ public class TimingShot : GimmickBase
 			return;
 
 		_somen = other.gameObject;
-		_somen.gameObject.GetComponentInFamily<Rigidbody>().velocity = Vector3.zero;
+		_somen.GetComponentInFamily<Rigidbody>().velocity = Vector3.zero;
 		// The noodle is snapped to the first child's position with velocity cleared.
 		_somen.transform.position = transform.GetChild(0).position;
         _somen.transform.rotation = Quaternion.identity;

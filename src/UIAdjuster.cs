@@ -43,8 +43,7 @@ public class UIAdjuster : MonoBehaviour
 
     protected static bool IsIpad()
     {
-        bool result = SystemInfo.deviceModel.Contains("iPad");
-        return result;
+        return SystemInfo.deviceModel.Contains("iPad");
     }
 
     /// <summary>
@@ -52,7 +51,7 @@ public class UIAdjuster : MonoBehaviour
     /// </summary>
     protected virtual void AdjustUI()
     {
-        _currentAspectRate = (float)Screen.width / (float)Screen.height;
+        _currentAspectRate = (float)Screen.width / Screen.height;
     }
 
     protected static float GetScreenSizeRate(Vector2 defultScreenSize, bool isStandardHeight)
@@ -61,10 +60,10 @@ public class UIAdjuster : MonoBehaviour
         // as width/height, so they are reciprocals. Both give 1 when the aspects match.
         if (isStandardHeight)
         {
-            return defultScreenSize.y / defultScreenSize.x / ((float)Screen.height / (float)Screen.width);
+            return defultScreenSize.y / defultScreenSize.x / ((float)Screen.height / Screen.width);
         }
         // Example: a 640x960 reference on a 640x1136 screen gives 0.6667 / 0.5634 ≈ 1.18.
-        return defultScreenSize.x / defultScreenSize.y / ((float)Screen.width / (float)Screen.height);
+        return defultScreenSize.x / defultScreenSize.y / ((float)Screen.width / Screen.height);
     }
 
     public static float GetScreenSizeRate()
@@ -74,12 +73,12 @@ public class UIAdjuster : MonoBehaviour
 
     protected static float GetScreenSizeRateDistance(Vector2 defultScreenSize)
     {
-        // num is positive when the screen is wider than the reference and num2 when it is taller.
+        // heightRateDistance is positive when the screen is wider than the reference and
+        // widthRateDistance when it is taller.
         // Max keeps the positive difference, or 0 when the aspects match.
-        float num = defultScreenSize.y / defultScreenSize.x - (float)Screen.height / (float)Screen.width;
-        float num2 = defultScreenSize.x / defultScreenSize.y - (float)Screen.width / (float)Screen.height;
-        float result = Mathf.Max(num, num2);
-        return result;
+        float heightRateDistance = defultScreenSize.y / defultScreenSize.x - (float)Screen.height / Screen.width;
+        float widthRateDistance = defultScreenSize.x / defultScreenSize.y - (float)Screen.width / Screen.height;
+        return Mathf.Max(heightRateDistance, widthRateDistance);
     }
 
     protected enum AspectRateType

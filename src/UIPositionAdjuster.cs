@@ -23,20 +23,20 @@ public class UIPositionAdjuster : UIAdjuster
         // Fetched lazily because AdjustUI runs from both Awake and OnValidate.
         if (_rectTransform == null)
         {
-            _rectTransform = base.GetComponent<RectTransform>();
+            _rectTransform = GetComponent<RectTransform>();
         }
         
-        Vector2 sCREEN_SIZE_DEFULT = SCREEN_SIZE_640_960;
+        Vector2 basisScreenSize = SCREEN_SIZE_640_960;
         if (_baseAspectRateType == AspectRateType.iPhone5)
         {
-            sCREEN_SIZE_DEFULT = SCREEN_SIZE_640_1136;
+            basisScreenSize = SCREEN_SIZE_640_1136;
         }
         
         // This equals screen aspect / reference aspect − 1. The clamp means screens narrower than
         // the reference add no offset. Example: a 640x1136 reference on a 3:4 screen gives 0.75 /
         // 0.5634 − 1 ≈ 0.33.
-        float num = 1f / GetScreenSizeRate(sCREEN_SIZE_DEFULT, false) - 1f;
-        num = Mathf.Max(num, 0f);
+        float extraWidthRate = 1f / GetScreenSizeRate(basisScreenSize, false) - 1f;
+        extraWidthRate = Mathf.Max(extraWidthRate, 0f);
         
         Vector2 anchoredPosition = _rectTransform.anchoredPosition;
         Vector2 baisisPos = _baisisPos;
@@ -50,10 +50,10 @@ public class UIPositionAdjuster : UIAdjuster
             moveDistance = Vector3.zero;
         }
         
-        // Offset is linear in num: with num 0.33 and a move of (0, 100), the element sits 33 above
+        // Offset is linear in extraWidthRate: with 0.33 and a move of (0, 100), the element sits 33 above
         // its basis.
-        anchoredPosition.x = baisisPos.x + moveDistance.x * num;
-        anchoredPosition.y = baisisPos.y + moveDistance.y * num;
+        anchoredPosition.x = baisisPos.x + moveDistance.x * extraWidthRate;
+        anchoredPosition.y = baisisPos.y + moveDistance.y * extraWidthRate;
         _rectTransform.anchoredPosition = anchoredPosition;
     }
 }

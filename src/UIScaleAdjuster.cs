@@ -23,26 +23,26 @@ public class UIScaleAdjuster : UIAdjuster
             _rectTransform = GetComponent<RectTransform>();
         }
         
-        Vector2 sCREEN_SIZE_DEFULT = SCREEN_SIZE_640_960;
+        Vector2 basisScreenSize = SCREEN_SIZE_640_960;
         
         if (_baseAspectRateType == AspectRateType.iPhone5)
         {
-            sCREEN_SIZE_DEFULT = SCREEN_SIZE_640_1136;
+            basisScreenSize = SCREEN_SIZE_640_1136;
         }
         
-        float num = 1f / GetScreenSizeRate(sCREEN_SIZE_DEFULT, false) - 1f;
-        num = Mathf.Max(num, 0f);
+        float extraWidthRate = 1f / GetScreenSizeRate(basisScreenSize, false) - 1f;
+        extraWidthRate = Mathf.Max(extraWidthRate, 0f);
         
-        // Scale is 1 at the reference aspect or narrower. Example: _scalingValue 0.3 with num 0.33
+        // Scale is 1 at the reference aspect or narrower. Example: _scalingValue 0.3 with extraWidthRate 0.33
         // gives about 1.1.
-        float num2 = 1f + _scalingValue * num;
+        float scale = 1f + _scalingValue * extraWidthRate;
                 
         // "iPad" models take the fixed _iPadScale instead.
         if (IsIpad())
         {
-            num2 = _iPadScale;
+            scale = _iPadScale;
         }
         
-        _rectTransform.localScale = new Vector3(num2, num2, num2);
+        _rectTransform.localScale = new Vector3(scale, scale, scale);
     }
 }
