@@ -77,7 +77,7 @@ public class Blanco : GimmickBase
             collider.enabled = false;
         }
 
-        StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, 0.5f, () =>
+        StartCoroutine(this.DelayMethod(0.5f, () =>
         {
             foreach(Collider collider in transform.GetComponentsInChildren<Collider>())
             {
@@ -115,7 +115,7 @@ public class Blanco : GimmickBase
             }
 
             // The delay lets the swing move forward before the noodle is thrown.
-            StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, 0.15f, ShotSomen));
+            StartCoroutine(this.DelayMethod(0.15f, ShotSomen));
         }
     }
 

@@ -77,7 +77,7 @@ public class PullingFireGimmick : GimmickBase
             tweenPosition.from = _plate.transform.localPosition;
             tweenPosition.enabled = true;
 
-            StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, tweenPosition.duration, () =>
+            StartCoroutine(this.DelayMethod(tweenPosition.duration, () =>
             {
                 foreach(Collider collider in transform.GetComponentsInChildren<Collider>())
                 {

@@ -31,7 +31,7 @@ public class SwipeRotationGimmick : GimmickBase
         if(_ceiling.activeSelf) return;
 
         _isCollidedSomen = true;
-        StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, 0.2f, () =>
+        StartCoroutine(this.DelayMethod(0.2f, () =>
         {
             _ceiling.SetActive(true);
         }));

@@ -70,7 +70,7 @@ public class TapProtrusionGimmick : GimmickBase
         // The noodle's collider is off for 1 s so it cannot catch on things right after the
         // launch.
         collider.enabled = false;
-        StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, 1.0f, () =>
+        StartCoroutine(this.DelayMethod(1.0f, () =>
         {
             collider.enabled = true;
         }));
