@@ -13,7 +13,7 @@ public class CameraSizeAdjuster : UIAdjuster
     /// <summary>
     /// Width-to-height ratio at which _basisCameraSize applies unchanged.
     /// </summary>
-    private static readonly Dictionary<AspectRateType, float> ASPECT_RATE_DICT = new Dictionary<AspectRateType, float> { { AspectRateType.iPhone4, 0.666666687f }, { AspectRateType.iPhone5, 0.5633803f } };
+    private static readonly Dictionary<AspectRateType, float> ASPECT_RATE_DICT = new Dictionary<AspectRateType, float> { { AspectRateType.iPhone4, SCREEN_SIZE_640_960.x / SCREEN_SIZE_640_960.y }, { AspectRateType.iPhone5, SCREEN_SIZE_640_1136.x / SCREEN_SIZE_640_1136.y } };
 
     [SerializeField]
     private float _basisCameraSize = 6f;
